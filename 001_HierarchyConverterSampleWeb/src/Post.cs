@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 using System.ServiceModel.DomainServices.Server;
 using System.Web;
 using System.Xml.Serialization;
