@@ -25,7 +25,7 @@ namespace System.ServiceModel.DomainServices.Server.ApplicationServices
             get { return "Forms"; }
         }
 
-        bool IIdentity.IsAuthenticated
+        public bool IsAuthenticated
         {
             get { return !string.IsNullOrEmpty(Name); }
         }
