@@ -97,11 +97,6 @@ namespace System.ServiceModel.DomainServices.Client
             _container = container;
         }
 
-        public int Count
-        {
-            get { return Items.Count; }
-        }
-
         public void Add(object entity)
         {
             Items.Add(entity);
@@ -178,11 +173,6 @@ namespace System.ServiceModel.DomainServices.Client
             _filter = entityPredicate;
             _attach = attachAction;
             _detach = detachAction;
-        }
-
-        public int Count
-        {
-            get { return Enumerable.Count(this); }
         }
 
         public void Add(TEntity entity)
