@@ -4,7 +4,7 @@
 set -e
 port=${1:?usage: start.sh PORT}
 cd "$(dirname "$0")"
-web=$PWD/001_HierarchyConverterSampleWeb
+web=$PWD/HierarchyConverterSample.Web
 dotnet build "$web" -nologo -v q
 mkdir -p "$web/App_Data"
 [ -f "$web/App_Data/Posts.db" ] || sqlite3 "$web/App_Data/Posts.db" < "$web/Schema.sql"
