@@ -9,7 +9,8 @@ using HierarchyConverterSample.Web.Services;
 
 namespace HierarchyConverterSample
 {
-    // Runs the jobs through the generated contexts against the server at SERVICE_BASE_ADDRESS and prints what comes back.
+    // Reads, adds, edits and deletes posts, registers a user and signs in and out through the generated contexts
+    // against the server at SERVICE_BASE_ADDRESS, and prints what comes back.
     internal static class Program
     {
         private static void Main()

@@ -13,8 +13,8 @@ using RegistrationData = server::HierarchyConverterSample.Web.RegistrationData;
 using User = server::HierarchyConverterSample.Web.User;
 using ValidationErrorResources = server::HierarchyConverterSample.Web.Resources.ValidationErrorResources;
 
-// The jobs of shared/DESIGN.md through the generated contexts, against the server that test.sh starts.
-public class JobTests
+// The three services through the generated contexts, against the server that test.sh starts.
+public class ServiceTests
 {
     private static Post[] Fresh(Func<PostsContext, System.ServiceModel.DomainServices.Client.EntityQuery<Post>> query)
     {
